@@ -118,7 +118,7 @@ namespace EvolutionCreature
 
         private bool DeathFloor_OnCollision(Fixture fixtureA, Fixture fixtureB, Contact contact)
         {
-            var evolutionInstance = Instances.Find(r => (!r.Died && ( r.Creature.MainBody.Body.FixtureList.Contains(fixtureB) || r.Creature.Sensors.Exists(y => y.SensorBox.Body.FixtureList.Contains(fixtureB) || r.Creature.Actuators.Exists(z => z.Wheel.Body.FixtureList.Contains(fixtureB))))));
+            var evolutionInstance = Instances.Find(r => (!r.Died && ( r.Creature.MainBody.Body.FixtureList.Contains(fixtureB) || r.Creature.Sensors.Exists(y => y.SensorBox.Body.FixtureList.Contains(fixtureB)) || r.Creature.Actuators.Exists(z => z.Wheel.Body.FixtureList.Contains(fixtureB)))));
             if(evolutionInstance != null)
             {
                 evolutionInstance.Die();

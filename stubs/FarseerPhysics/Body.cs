@@ -47,11 +47,7 @@ namespace FarseerPhysics.Dynamics
 
         public float Inertia { set { Inner.Inertia = value; } }
 
-        public BodyType BodyType
-        {
-            get { return (BodyType)Inner.BodyType; }
-            set { Inner.BodyType = (Aether.BodyType)value; }
-        }
+        public BodyType BodyType { set { Inner.BodyType = (Aether.BodyType)value; } }
 
         public bool IsStatic { set { BodyType = value ? BodyType.Static : BodyType.Dynamic; } }
 

@@ -20,6 +20,7 @@ namespace EvolutionCreature
         public Canvas Canvas;
         DispatcherTimer WorldTimer;
         public PhysicsBox floor;
+        PhysicsBox deathFloor;
         List<EvolutionInstance> Instances;
         int NumInstances = 25;
         int counter;
@@ -105,7 +106,7 @@ namespace EvolutionCreature
 
         private void CreateDeathMat()
         {
-            PhysicsBox deathFloor = new PhysicsBox(World, 3000, 10, 0f, ConvertUnits.ToDisplayUnits(225), ConvertUnits.ToDisplayUnits(340));
+            deathFloor = new PhysicsBox(World, 3000, 10, 0f, ConvertUnits.ToDisplayUnits(225), ConvertUnits.ToDisplayUnits(340));
             deathFloor.Body.BodyType = BodyType.Static;
             deathFloor.Body.Friction = 1f;
             deathFloor.Body.FixtureList.First().CollisionGroup = 3;
@@ -131,6 +132,8 @@ namespace EvolutionCreature
         {
             Instances.ForEach(r => r.Die());
             Instances.Clear();
+            Canvas.Children.Remove(floor);
+            Canvas.Children.Remove(deathFloor);
             CreateWorld();
             for (int i = 0; i < NumInstances; i++)
             {

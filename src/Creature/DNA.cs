@@ -90,7 +90,8 @@ namespace EvolutionCreature.Creature
         public List<DNAElement> GetRandomDNAElements(int numJoints)
         {
             List<DNAElement> elements = new List<DNAElement>();
-            for (int i = 0; i < RandomProvider.random.Next(numJoints); i++)
+            int count = RandomProvider.random.Next(numJoints);
+            for (int i = 0; i < count; i++)
             {
                 elements.Add(DNAElement.GetRandom(numJoints));
             }

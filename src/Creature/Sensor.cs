@@ -63,8 +63,7 @@ namespace EvolutionCreature.Creature
                 // 540 against 180, a gap of 360 that folds to 0.
                 double foodAngleWRTSensor = (Math.Atan2(SensorBox.Body.Position.Y - item.FoodBox.Body.Position.Y, SensorBox.Body.Position.X - item.FoodBox.Body.Position.X) + Math.PI) * 180 / Math.PI + 180;
                 double thisAngleWRTSensor = (SensorBox.Body.Rotation + Math.PI) * 180 / Math.PI;
-                if (thisAngleWRTSensor > 360)
-                    thisAngleWRTSensor = thisAngleWRTSensor - 360;
+                thisAngleWRTSensor = (thisAngleWRTSensor % 360 + 360) % 360;
                 double angleSensorAndFood = Math.Abs(thisAngleWRTSensor - foodAngleWRTSensor);
                 // With food along +Y instead, the angles are 270 against 180, a gap of 90.
                 if (angleSensorAndFood > 180)

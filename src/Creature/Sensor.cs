@@ -6,6 +6,7 @@
  */
 using FarseerPhysics;
 using FarseerPhysics.Dynamics;
+using FarseerPhysics.Dynamics.Joints;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +22,7 @@ namespace EvolutionCreature.Creature
         public static double ViewAngle = 1.5;
         public PhysicsBox SensorBox;
         public bool Activated;
-        public FarseerPhysics.Dynamics.Joints.Joint Joint;
+        public Joint Joint;
         public int JointNum;
 
         public Sensor(World world, Creature creature, int jointNum)
@@ -31,15 +32,15 @@ namespace EvolutionCreature.Creature
 
             SensorBox.Body.Rotation = (float)Math.Atan2(Creature.JointToVector(jointNum).Y, Creature.JointToVector(jointNum).X);
             SensorBox.Body.Friction = 0;
-            SensorBox.Body.FixtureList.First().CollisionCategories = FarseerPhysics.Dynamics.Category.Cat2;
+            SensorBox.Body.FixtureList.First().CollisionCategories = Category.Cat2;
             // Fixtures that share a negative group never collide, so sensor boxes, all in group
             // -1, never hit each other; the mask below limits contact to Cat1, Cat3 and Cat4.
             SensorBox.Body.FixtureList.First().CollisionGroup = -1;
-            SensorBox.Body.FixtureList.First().CollidesWith = FarseerPhysics.Dynamics.Category.Cat1 | FarseerPhysics.Dynamics.Category.Cat3 | FarseerPhysics.Dynamics.Category.Cat4;
+            SensorBox.Body.FixtureList.First().CollidesWith = Category.Cat1 | Category.Cat3 | Category.Cat4;
             JointNum = jointNum;
 
             SensorBox.SetColor(Colors.Gray);
-            FarseerPhysics.Dynamics.Joints.WeldJoint joint = new FarseerPhysics.Dynamics.Joints.WeldJoint(creature.MainBody.Body, this.SensorBox.Body,
+            WeldJoint joint = new WeldJoint(creature.MainBody.Body, this.SensorBox.Body,
                 creature.MainBody.Body.Position,
                 Creature.JointToVector(jointNum));
             // Pins the box's own origin to the joint offset on the main body.

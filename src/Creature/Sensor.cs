@@ -30,7 +30,7 @@ namespace EvolutionCreature.Creature
             Vector2 jointOffset = Creature.JointToVector(jointNum);
             SensorBox = new PhysicsBox(world, ConvertUnits.ToDisplayUnits(8), ConvertUnits.ToDisplayUnits(8), 0.001f, creature.MainBody.Body.Position.X + jointOffset.X, creature.MainBody.Body.Position.Y + jointOffset.Y);
 
-            SensorBox.Body.Rotation = (float)Math.Atan2(Creature.JointToVector(jointNum).Y, Creature.JointToVector(jointNum).X);
+            SensorBox.Body.Rotation = (float)Math.Atan2(jointOffset.Y, jointOffset.X);
             SensorBox.Body.Friction = 0;
             SensorBox.Body.FixtureList.First().CollisionCategories = Category.Cat2;
             // Fixtures that share a negative group never collide, so sensor boxes, all in group
@@ -42,9 +42,9 @@ namespace EvolutionCreature.Creature
             SensorBox.SetColor(Colors.Gray);
             WeldJoint joint = new WeldJoint(creature.MainBody.Body, this.SensorBox.Body,
                 creature.MainBody.Body.Position,
-                Creature.JointToVector(jointNum));
+                jointOffset);
             // Pins the box's own origin to the joint offset on the main body.
-            joint.LocalAnchorA = Creature.JointToVector(jointNum);
+            joint.LocalAnchorA = jointOffset;
             joint.LocalAnchorB = new Vector2(0, 0);
 
             Activated = false;

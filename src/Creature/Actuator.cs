@@ -25,13 +25,13 @@ namespace EvolutionCreature.Creature
             Wheel.Body.FixtureList.First().CollisionGroup = -1;
             JointNum = jointNum;
 
-            var w = new RevoluteJoint(creature.MainBody.Body, Wheel.Body, creature.MainBody.Body.Position);
-            w.LocalAnchorA = Creature.JointToVector(jointNum);
-            w.LocalAnchorB = new Vector2(0, 0);
-            w.MotorSpeed = 1f;
-            w.MaxMotorTorque = 25f;
-            w.MotorEnabled = true;
-            Joint = w;
+            var joint = new RevoluteJoint(creature.MainBody.Body, Wheel.Body, creature.MainBody.Body.Position);
+            joint.LocalAnchorA = point;
+            joint.LocalAnchorB = new Vector2(0, 0);
+            joint.MotorSpeed = 1f;
+            joint.MaxMotorTorque = 25f;
+            joint.MotorEnabled = true;
+            Joint = joint;
             world.AddJoint(Joint);
             creature.Actuators.Add(this);
         }

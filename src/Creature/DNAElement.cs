@@ -30,7 +30,6 @@ namespace EvolutionCreature.Creature
             }
             else
             {
-                elem = new DNAElement();
                 elem.Type = ElementType.ACTUATOR;
                 elem.Attributes["Joint"] = RandomProvider.random.Next(maxJoints);
             }

@@ -55,7 +55,7 @@ namespace EvolutionCreature.Creature
             Sensors.ForEach(r => inputs[r.JointNum] = r.Activated ? 100 : -100);
             NeuralNetwork.ApplyInput(inputs);
             NeuralNetwork.CalculateOutput();
-            UpdateActuators(NeuralNetwork.ReadOutput().ToArray());
+            UpdateActuators(NeuralNetwork.ReadOutput());
         }
 
         public void UpdateActuators(double[] outputs)
